@@ -1,0 +1,18 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+namespace goodHelper.Web.SysAdmin
+{
+    public partial class AdminIndex : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            goodHelper.Common.CheckPower.CheckAdminPower();
+        }
+    }
+}

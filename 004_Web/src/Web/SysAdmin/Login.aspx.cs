@@ -1,0 +1,82 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using goodHelper.Common;
+using goodHelper.DALFactory;
+
+namespace goodHelper.Web.SysAdmin
+{
+    public partial class Login : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                if (StringFormat.GetQuerystring("act") == "out")
+                {
+                    //清空cookies
+                    Response.Cookies["adminUser"].Expires = DateTime.Now.AddDays(-1);
+                }
+            }
+        }
+
+        protected void but_Submit_Click(object sender, ImageClickEventArgs e)
+        {
+            string loginID = StringFormat.Format(txtLoginID.Value);
+            string pwd = StringFormat.Format(txtPwd.Value);
+            string vali = StringFormat.Format(txtVali.Value);
+            if (Session["validateCode"] == null)
+            {
+                string messages = "验证码过期，请刷新验证码后，重新登录！";
+                labErrMsg.Text = messages;
+
+                return;
+            }
+            else if (!Session["validateCode"].Equals(vali))
+            {
+                string messages = "验证码输入不正确！";
+                labErrMsg.Text = messages;
+
+                return;
+            }
+            else
+            {
+                string cmdText = "select id,loginID,pwd,userName,userGroup,userPower from gf_admin where loginID='" + EscapeSql(loginID) + "' and pwd='" + EscapeSql(pwd) + "'";
+                DataTable dt = DataOperate.CreateDAL_DBO().GetExecuteNonQuery_DataTable(cmdText);
+
+                if (dt.Rows.Count <= 0)
+                {
+                    string messages = "不正确的用户名和密码！";
+                    labErrMsg.Text = messages;
+                    return;
+                }
+                else
+                {
+                    HttpCookie cookie = new HttpCookie("adminUser");
+                    cookie.Values["adminID"] = dt.Rows[0]["id"].ToString();
+                    cookie.Values["loginID"] = dt.Rows[0]["loginID"].ToString();
+                    cookie.Values["userName"] = dt.Rows[0]["userName"].ToString();
+                    cookie.Values["userGroup"] = dt.Rows[0]["userGroup"].ToString();
+                    cookie.Values["userPower"] = dt.Rows[0]["userPower"].ToString();
+
+                    Response.Cookies.Add(cookie);
+                    Response.Redirect("adminIndex.aspx");
+                }
+            }
+
+        }
+
+        /// <summary>
+        /// 转义SQL字符串中的单引号
+        /// </summary>
+        private static string EscapeSql(string value)
+        {
+            return value == null ? value : value.Replace("'", "''");
+        }
+    }
+}
