@@ -77,7 +77,7 @@ namespace goodHelper.Web
                 PageDown.InnerHtml=PageTop.InnerHtml;
 
                 
-                gf_R rmodel = new gf_R();
+                goodHelper.BLL.gf_R rmodel = new goodHelper.BLL.gf_R();
                 DataTable dt = rmodel.GetList(pageSize, page, "fid="+pid.ToString());
                 datalistR.DataSource = dt.DefaultView;
                 datalistR.DataBind();

@@ -1,0 +1,12 @@
+namespace goodHelper.Web
+{
+    public partial class Post
+    {
+        protected global::System.Web.UI.WebControls.Label lab_className;
+        protected global::System.Web.UI.WebControls.HiddenField hidden_classid;
+        protected global::System.Web.UI.WebControls.TextBox txt_title;
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea editorContent;
+        protected global::System.Web.UI.WebControls.TextBox txt_vali;
+        protected global::System.Web.UI.WebControls.Button btn_Save;
+    }
+}

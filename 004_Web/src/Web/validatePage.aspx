@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="validatePage.cs" Inherits="validatePage" %>
