@@ -142,7 +142,7 @@ class Session(TcpClient client, string pgConnStr)
                 int len = body[p++];
                 object v = len == 0 ? DBNull.Value
                     : type == 0x68 ? body[p] != 0
-                    : len == 8 ? BitConverter.ToInt64(body, p) : BitConverter.ToInt32(body, p);
+                    : len == 8 ? BitConverter.ToInt64(body, p) : (object)BitConverter.ToInt32(body, p);
                 values.Add(v);
                 p += len;
             }

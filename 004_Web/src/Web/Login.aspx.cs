@@ -32,7 +32,7 @@ namespace goodHelper.Web
             if(Session["validateCode"] == null || !Session["validateCode"].Equals(validateCode))
             {
                 lab_ErrMsg.Text = "不正确的验证码！";
-                Response.End();
+                return;
             }
             string loginid = StringFormat.FormatHtml(txt_loginID.Text);
             string password = StringFormat.FormatHtml(txt_password.Text);

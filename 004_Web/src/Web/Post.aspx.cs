@@ -100,7 +100,7 @@ namespace goodHelper.Web
                     bll.Add(model);
 
 
-                    MessageBox.AlertUrl("发表成功", "List.aspx?cid=" + model.classid.ToString());
+                    MessageBox.AlertUrl("发表成功", "List.aspx?fid=" + model.classid.ToString());
 
 
                 }

@@ -25,7 +25,7 @@ namespace goodHelper.Web
             string validateStrs = txt_vali.Text;
             if (Session["validateCode"] == null || !Session["validateCode"].Equals(validateStrs))
             {
-                lab_ErrMsg.Text = "不正确的验证码！"; Response.End();
+                lab_ErrMsg.Text = "不正确的验证码！"; return;
             }
 
             string email = StringFormat.FormatHtml(txt_loginID.Text);
@@ -37,19 +37,19 @@ namespace goodHelper.Web
 
             if (!loginPWD.Equals(repeatLoginPWD))
             {
-                lab_ErrMsg.Text = "两次密码输入不一致！"; Response.End();
+                lab_ErrMsg.Text = "两次密码输入不一致！"; return;
             }
 
             DataTable userTable = DataOperate.CreateDAL_DBO().GetExecuteNonQuery_DataTable("select * from gf_UserInfo where userName = '" + sqlUserName + "'");
             if (userTable.Rows.Count > 0)
             {
-                lab_ErrMsg.Text = "该昵称已经被其它用户占用，请换一个！"; Response.End();
+                lab_ErrMsg.Text = "该昵称已经被其它用户占用，请换一个！"; return;
             }
 
             userTable = DataOperate.CreateDAL_DBO().GetExecuteNonQuery_DataTable("select * from gf_UserLogin where loginID = '" + sqlEmail + "'");
             if (userTable.Rows.Count > 0)
             {
-                lab_ErrMsg.Text = "该账号已被使用，请换一个！"; Response.End();
+                lab_ErrMsg.Text = "该账号已被使用，请换一个！"; return;
             }
 
             string sql1 = "insert into gf_UserLogin(loginID,password,regDate) values('" + sqlEmail + "','" + loginPWD + "',getdate())";

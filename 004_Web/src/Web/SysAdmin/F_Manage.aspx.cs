@@ -56,6 +56,7 @@ namespace goodHelper.Web.SysAdmin
             DataTable dt = bll.GetList(pagesize, pageIndex, sqlWhere);
             this.datalistF.DataSource = dt.DefaultView;
             this.datalistF.DataBind();
+            this.lab_PageIndex.Text = pageIndex.ToString();
         }
 
         protected void btn_Search_Click(object sender, EventArgs e)
