@@ -22,6 +22,7 @@ namespace goodHelper.Common
         {
             HttpResponse response = HttpContext.Current.Response;
             response.Clear();
+            response.Charset = "utf-8";
             response.Write("<script type=\"text/javascript\">alert('" + Js(msg) + "');location.href='" + Js(url) + "';</script>");
             response.End();
         }
