@@ -59,8 +59,8 @@ case "${1:-}" in
     start) start ;;
     stop) stop ;;
     test)
-        start
         trap stop EXIT
+        start
         dotnet test "$ROOT/tests/goodHelper.Tests/goodHelper.Tests.csproj" -nologo
         ;;
     *) echo "usage: $0 start|stop|test" >&2; exit 2 ;;
