@@ -1,7 +1,8 @@
 // Stand-in for SQL Server, which these machines cannot have: a small TDS server on
 // 127.0.0.1 that hands every statement of goodHelper's DAL to PostgreSQL through Npgsql.
 // It speaks only the part of TDS 7.4 that Mono's System.Data.SqlClient uses for this
-// project (login, SQL batches, the RPC of select_pageFind_proc, transactions) and rewrites
+// project (login, SQL batches, the RPCs of select_pageFind_proc and of parameterized
+// queries through sp_executesql, transactions) and rewrites
 // only the T-SQL that the project writes and PostgreSQL lacks.
 // Usage: SqlServer [port] [PostgreSQL connection string]
 using System.Net;
@@ -122,18 +123,22 @@ class Session(TcpClient client, string pgConnStr)
     {
         int p = SkipAllHeaders(body);
         int nameLen = BitConverter.ToUInt16(body, p); p += 2;
-        string proc = Encoding.Unicode.GetString(body, p, nameLen * 2); p += nameLen * 2 + 2;
+        // 0xFFFF: a procedure id instead of a name, which this client sends only for sp_executesql (10)
+        string proc = nameLen == 0xFFFF ? "sp_executesql" : Encoding.Unicode.GetString(body, p, nameLen * 2);
+        p += (nameLen == 0xFFFF ? 2 : nameLen * 2) + 2;
+        var names = new List<string>();
         var values = new List<object>();
         while (p < body.Length)
         {
+            names.Add(Encoding.Unicode.GetString(body, p + 1, body[p] * 2).TrimStart('@'));
             p += 1 + body[p] * 2 + 1; // name, status
             byte type = body[p++];
-            if (type == 0xA7)
+            if (type == 0xA7 || type == 0xE7)
             {
                 int max = BitConverter.ToUInt16(body, p); p += 2 + 5;
                 int len = BitConverter.ToUInt16(body, p); p += 2;
                 if (max == 0xFFFF) throw new NotSupportedException("PLP parameter");
-                values.Add(len == 0xFFFF ? DBNull.Value : Gbk.GetString(body, p, len));
+                values.Add(len == 0xFFFF ? DBNull.Value : (type == 0xE7 ? Encoding.Unicode : Gbk).GetString(body, p, len));
                 if (len != 0xFFFF) p += len;
             }
             else if (type == 0x26 || type == 0x68)
@@ -147,6 +152,15 @@ class Session(TcpClient client, string pgConnStr)
                 p += len;
             }
             else throw new NotSupportedException($"parameter type 0x{type:X2}");
+        }
+        if (proc == "sp_executesql")
+        {
+            // @stmt, @params (the declarations), then the statement's own parameters by name
+            using var cmd = new NpgsqlCommand(Rewrite((string)values[0]), pg, tx);
+            for (int i = 2; i < values.Count; i++) cmd.Parameters.AddWithValue(names[i], values[i]);
+            await Execute(reply, cmd, 0xFF);
+            reply.Done(0xFE, 0, 0);
+            return;
         }
         bool own = tx == null;
         try

@@ -7,15 +7,18 @@ public class BackOfficeTests
     static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8DwHwAFBQIAX8jx0gAAAABJRU5ErkJggg==");
 
     [Fact]
-    public async Task Admin_pages_send_a_visitor_without_the_admin_cookie_to_the_admin_log_in()
+    public async Task Admin_pages_send_a_visitor_without_a_signed_admin_cookie_to_the_admin_log_in()
     {
         int board = Db.NewBoard(Db.Unique("board"));
         var b = new Browser();
+        var unsigned = new Browser();
+        unsigned.Cookies.Add(new Uri(Browser.Site), new System.Net.Cookie("adminUser", "adminID=1&loginID=admin"));
+        foreach (var visitor in new[] { b, unsigned })
         foreach (string page in new[] { "AdminIndex.aspx", "AdminIndexTop.aspx", "AdminIndexLeft.aspx?action=main", "AdminIndexMain.aspx",
             "ClassManage.aspx", "ClassAdd.aspx", $"ClassDel.aspx?classID={board}", "Config.aspx", "F_Manage.aspx", "F_Update.aspx?fid=1", "show.aspx?id=1" })
         {
-            await b.Get("SysAdmin/" + page);
-            Assert.Equal("/SysAdmin/Login.aspx", b.LastUri.AbsolutePath);
+            await visitor.Get("SysAdmin/" + page);
+            Assert.Equal("/SysAdmin/Login.aspx", visitor.LastUri.AbsolutePath);
         }
         Assert.Equal(1L, (long)Db.Scalar($"select count(*) from gf_Class where classId={board}"));
     }
@@ -83,10 +86,12 @@ public class BackOfficeTests
         Assert.Equal(1, (int)Db.Scalar($"select child from gf_Class where classId={topId}"));
         string tree = await b.Get("SysAdmin/ClassManage.aspx");
         Assert.Matches($@"<img src='images/plusfollow.gif'>{top}</td>\s*<td>a &lt;top&gt; board</td>", tree);
-        Assert.Matches($@"{top}</td>(?:(?!<tr class).)*\s*<tr>\s*<tr class=""hover"">\s*<td>(&nbsp;){{4}}<img src='images/nofollow.gif'>{sub}</td>", tree.Replace("\n", " "));
+        Assert.Matches($@"{top}</td>(?:(?!<tr class).)*\s*</tr>\s*<tr class=""hover"">\s*<td>(&nbsp;){{4}}<img src='images/nofollow.gif'>{sub}</td>", tree.Replace("\n", " "));
 
+        Db.Scalar($"update gf_Class set lastThemeID=7 where classId={subId}");
         Assert.Contains("修改成功", await SaveBoard(b, $"ClassAdd.aspx?action=edit&classID={subId}", renamed, "edited <b>"));
         Assert.Equal(renamed, (string)Db.Scalar($"select className from gf_Class where classId={subId}"));
+        Assert.Equal(7L, (long)Db.Scalar($"select lastThemeID from gf_Class where classId={subId}"));
         Assert.Equal("edited &lt;b&gt;", (string)Db.Scalar($"select description from gf_Class where classId={subId}"));
 
         Assert.Contains("alert('分类下还有子分类，不可删除！')", await b.Get($"SysAdmin/ClassDel.aspx?classID={topId}"));
@@ -100,9 +105,7 @@ public class BackOfficeTests
     [Fact]
     public async Task Site_settings_are_saved_and_read_back()
     {
-        string root = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "goodHelper.sln"))) root = Path.GetDirectoryName(root);
-        string file = Path.Combine(root, "004_Web/src/Web/SiteBase.config");
+        string file = Path.Combine(Browser.Root(), "004_Web/src/Web/SiteBase.config");
         byte[] original = File.ReadAllBytes(file);
         string name = Db.Unique("site");
         try
@@ -200,6 +203,11 @@ public class BackOfficeTests
             ["chk_IsAllTop"] = null, ["chk_IsTop"] = "on", ["chk_IsWonderful"] = "on", ["btn_Save"] = "x",
         });
         Assert.Contains("alert('修改成功！');location.href='F_Manage.aspx'", page);
+
+        await b.Get($"SysAdmin/f_update.aspx?fid={fid}");
+        page = await b.Postback(new() { ["txtTitle"] = "Q&A " + new string('x', 496), ["btn_Save"] = "x" });
+        Assert.DoesNotContain("修改成功", page);
+        Assert.Equal(title, (string)Db.Scalar($"select title from gf_F where fid={fid}"));
 
         Assert.Equal("new &lt;b&gt;content&lt;/b&gt;", (string)Db.Scalar($"select contents from gf_F where fid={fid}"));
         Assert.Equal("False,True,True", (string)Db.Scalar($"select initcap(isAllTop::text)||','||initcap(isTop::text)||','||initcap(isWonderful::text) from gf_F where fid={fid}"));

@@ -1,8 +1,10 @@
 using System.Net;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.RegularExpressions;
 using Npgsql;
 
-// the site keeps one shared SqlConnection: requests must come one at a time
+// the tests change the site's shared settings: they run one at a time
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace goodHelper.Tests;
@@ -21,16 +23,33 @@ public class Browser
         http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies }) { BaseAddress = new Uri(Site) };
     }
 
-    public Browser AsUser(long userId, string userName)
+    /// <summary>Logged in as this user; editedTo: the signed cookie's user id then changed by the client.</summary>
+    public Browser AsUser(long userId, string userName, long? editedTo = null)
     {
-        Cookies.Add(new Uri(Site), new Cookie("userInfo", $"userID={userId}&userName={userName}"));
+        string values = Signed($"userID={userId}&userName={userName}");
+        Cookies.Add(new Uri(Site), new Cookie("userInfo", editedTo == null ? values : values.Replace($"userID={userId}", $"userID={editedTo}")));
         return this;
     }
 
     public Browser AsAdmin()
     {
-        Cookies.Add(new Uri(Site), new Cookie("adminUser", "adminID=1&loginID=admin"));
+        Cookies.Add(new Uri(Site), new Cookie("adminUser", Signed("adminID=1&loginID=admin")));
         return this;
+    }
+
+    public static string Root()
+    {
+        string root = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "goodHelper.sln"))) root = Path.GetDirectoryName(root);
+        return root;
+    }
+
+    /// <summary>A login cookie's values signed as the site signs them, with the key in its Web.config.</summary>
+    static string Signed(string values)
+    {
+        string config = File.ReadAllText(Path.Combine(Root(), "004_Web/src/Web/Web.config"));
+        using var hmac = new HMACSHA256(Encoding.UTF8.GetBytes(Regex.Match(config, "key=\"cookieKey\" value=\"([^\"]+)\"").Groups[1].Value));
+        return "sign=" + Convert.ToHexString(hmac.ComputeHash(Encoding.UTF8.GetBytes(values))) + "&" + values;
     }
 
     public async Task<HttpResponseMessage> Send(HttpRequestMessage request)

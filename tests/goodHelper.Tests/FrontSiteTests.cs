@@ -73,6 +73,10 @@ public class FrontSiteTests
         Assert.Contains("[1楼]", page);
         Assert.Contains($"<a class=\"ghome\">{name}</a>", page);
         Assert.Contains($"userCenter.aspx?uid={user}", page);
+
+        string[] pages = await Task.WhenAll(Enumerable.Range(0, 20).Select(_ => new Browser().Get($"thread.aspx?fid={board}&pid={fid}")));
+        Assert.All(pages, p => Assert.Contains("a <i>reply</i>", p));
+        Assert.Equal(21, (int)Db.Scalar($"select hits from gf_F where fid={fid}"));
     }
 
     [Fact]
@@ -95,9 +99,11 @@ public class FrontSiteTests
         long fid = Db.NewTopic(board, user, Db.Unique("topic"));
         url = string.Format(url, board, fid);
 
-        var guest = new Browser();
-        await guest.Get(url);
-        Assert.EndsWith("/login.aspx", guest.LastUri.AbsolutePath);
+        foreach (var guest in new[] { new Browser(), new Browser().AsUser(user, "u", editedTo: user + 1) })
+        {
+            await guest.Get(url);
+            Assert.EndsWith("/login.aspx", guest.LastUri.AbsolutePath);
+        }
 
         var b = new Browser().AsUser(user, "u");
         await b.Get(url);
@@ -200,6 +206,9 @@ public class FrontSiteTests
         long user = Db.NewUser(Db.Unique("u"));
         var b = new Browser().AsUser(user, "u");
         byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8DwHwAFBQIAX8jx0gAAAABJRU5ErkJggg==");
+        var edited = new Browser().AsUser(user + 1, "v", editedTo: user);
+        await edited.Get("userImg.aspx");
+        Assert.EndsWith("/login.aspx", edited.LastUri.AbsolutePath);
 
         await b.Get("userImg.aspx");
         string page = await b.Upload(new() { ["ctl00$main$btn_upload"] = "上传" }, "ctl00$main$upload_Img", "me.txt", png);
@@ -223,10 +232,14 @@ public class FrontSiteTests
         Db.NewTopic(board, me, mine);
         Db.NewTopic(board, other, theirs);
 
-        string page = await new Browser().AsUser(me, "me").Get("userforum.aspx");
+        var b = new Browser().AsUser(me, "me");
+        string page = await b.Get("userforum.aspx");
 
         Assert.Contains(mine, page);
         Assert.DoesNotContain(theirs, page);
         Assert.Contains("lab_DataCount\">1</span>", page);
+        page = await b.Get($"userforum.aspx?uid={other}");
+        Assert.Contains(theirs, page);
+        Assert.DoesNotContain(mine, page);
     }
 }

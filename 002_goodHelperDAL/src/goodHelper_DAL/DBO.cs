@@ -28,6 +28,11 @@ namespace goodHelper.DAL
             return DBOperate.GetDataTable(sqlStr, CommandType.Text);
         }
 
+        DataTable I_DBO.GetExecuteNonQuery_DataTable(string sqlStr, SqlParameter[] paras)
+        {
+            return DBOperate.GetDataTable(sqlStr, paras, CommandType.Text);
+        }
+
         DataTable I_DBO.GetPagingSelectS(string tableName, string columnNames, string orderColumn, int pageSize, int pageIndex, int doCount, int orderType, string whereStr)
         {
             SqlParameter[] para = new SqlParameter[]

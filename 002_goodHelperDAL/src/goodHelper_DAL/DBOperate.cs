@@ -9,20 +9,32 @@ namespace goodHelper.DAL
     public class DBOperate
     {
         /// <summary>
-        /// 创建连接对象
+        /// 连接字符串
         /// </summary>
-        private static SqlConnection conn;
+        private static string connStr;
+        /// <summary>
+        /// 创建连接对象，每个线程各用一个，并发的请求互不干扰
+        /// </summary>
+        [ThreadStatic]
+        private static SqlConnection threadConn;
+        private static SqlConnection conn
+        {
+            get { return threadConn ?? (threadConn = new SqlConnection(connStr)); }
+        }
         /// <summary>
         /// 创建命令对象
         /// </summary>
+        [ThreadStatic]
         private static SqlCommand cmd;
         /// <summary>
         /// 数据源对象
         /// </summary>
+        [ThreadStatic]
         private static SqlDataAdapter sda;
         /// <summary>
         /// 事务对象
         /// </summary>
+        [ThreadStatic]
         private static SqlTransaction tran;
         
         /// <summary>
@@ -30,10 +42,8 @@ namespace goodHelper.DAL
         /// </summary>
         static DBOperate()
         {
-            //创建连接对象
-            conn = new SqlConnection();
             //从配置文件对象获取连接字符串属性
-            conn.ConnectionString = System.Web.Configuration.WebConfigurationManager.ConnectionStrings["connStr"].ConnectionString;
+            connStr = System.Web.Configuration.WebConfigurationManager.ConnectionStrings["connStr"].ConnectionString;
         }
 
 
@@ -138,7 +148,7 @@ namespace goodHelper.DAL
         /// </summary>
         /// <param name="sql">需要执行的命令</param>
         /// <param name="commandType">命令类型</param>
-        /// <returns>返回受影响的行数</returns>
+        /// <returns>返回受影响的行数，执行失败时抛出异常</returns>
         public static int GetOperate(string sql, CommandType commandType)
         {
             int result = 0;
@@ -167,8 +177,12 @@ namespace goodHelper.DAL
             }
             catch (SqlException e)
             {
-                tran.Rollback();
-
+                //连接未打开或事务已结束时不回滚，以免掩盖原来的错误
+                if (tran != null && tran.Connection != null)
+                {
+                    tran.Rollback();
+                }
+                throw;
             }
             finally
             {
@@ -256,9 +270,9 @@ namespace goodHelper.DAL
         /// <summary>
         /// 执行带多个参数的数据源查询
         /// </summary>
-        /// <param name="sql">存储过程名称</param>
+        /// <param name="sql">存储过程名称或查询语句</param>
         /// <param name="para">参数</param>
-        /// <param name="commandType">命令类型（按存储过程执行）</param>
+        /// <param name="commandType">命令类型</param>
         /// <returns>返回数据源表</returns>
         public static DataTable GetDataTable(string sql, SqlParameter[] para, System.Data.CommandType commandType)
         {
@@ -267,7 +281,7 @@ namespace goodHelper.DAL
             {
                 #region 创建命令对象
                 cmd = conn.CreateCommand();
-                cmd.CommandType = System.Data.CommandType.StoredProcedure;
+                cmd.CommandType = commandType;
                 #endregion
                 #region 创建数据源
                 cmd.CommandText = sql;

@@ -165,6 +165,7 @@ namespace goodHelper.DAL
             model.ImgUrl = dataTable.Rows[0]["ImgUrl"].ToString();
             model.themeCount = (int)dataTable.Rows[0]["themeCount"];
             model.replyCount = (int)dataTable.Rows[0]["replyCount"];
+            model.lastThemeID = dataTable.Rows[0]["lastThemeID"] as long? ?? 0;
             model.managerUserID = dataTable.Rows[0]["managerUserID"].ToString();
             return model;
         }

@@ -20,7 +20,7 @@ namespace goodHelper.Web
                 int pageSize = 50;
                 string sqlWhere = "";
                 string fid = StringFormat.GetQuerystring("fid");
-                if (fid != "")
+                if (StringFormat.IsNumber(fid))
                 {
                     sqlWhere += " classid=" + fid;
                 }
@@ -46,6 +46,7 @@ namespace goodHelper.Web
                 {
                     pageCount++;
                 }
+                if (pageCount < 1) { pageCount = 1; }
                 if (pageIndex < 1)
                 {
                     pageIndex = 1;
@@ -78,7 +79,7 @@ namespace goodHelper.Web
                 }
                 if (pageIndex + 1 <= pageCount)
                 {
-                    this.PageTopShow.InnerHtml += "<a class=\"pages_next\" href=\"List.aspx?fid=" + fid + "&p=" + (pageIndex + 1).ToString() + "\">下一页</a></span>\n";
+                    this.PageTopShow.InnerHtml += "<a class=\"pages_next\" href=\"List.aspx?fid=" + fid + "&p=" + (pageIndex + 1).ToString() + "\">下一页</a>\n";
                 }
                 this.PageTopShow.InnerHtml += "</span>";
                 this.PageTopShow.InnerHtml += "<span>第<input type=\"text\" size=\"3\" class='ipt_pg' />页&nbsp;<a style=\"cursor: pointer\" class='btn_go' onclick=\"javascript:var value = parseInt(this.previousSibling.previousSibling.value); var page=(value>" + pageCount + ") ? " + pageCount + " : value;  location='/list.aspx?fid=" + fid + "&p='+page+''; return false;\">GO</a></span>";

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -34,11 +35,13 @@ namespace goodHelper.Web
                 lab_ErrMsg.Text = "不正确的验证码！";
                 return;
             }
+            //验证码只能用一次
+            Session["validateCode"] = null;
             string loginid = StringFormat.FormatHtml(txt_loginID.Text);
             string password = StringFormat.FormatHtml(txt_password.Text);
-            string querySql = string.Format("select id from gf_UserLogin where loginid='{0}' and password='{1}'", (loginid ?? "").Replace("'", "''"), StringFormat.MD5(password));
+            string querySql = "select id from gf_UserLogin where loginid=@loginid and password=@password";
             
-            DataTable dtResult = DataOperate.CreateDAL_DBO().GetExecuteNonQuery_DataTable(querySql);
+            DataTable dtResult = DataOperate.CreateDAL_DBO().GetExecuteNonQuery_DataTable(querySql, new SqlParameter[] { new SqlParameter("@loginid", loginid ?? ""), new SqlParameter("@password", StringFormat.MD5(password)) });
             if (dtResult.Rows.Count > 0)
             {
                 long userId = long.Parse(dtResult.Rows[0]["id"].ToString());
@@ -55,6 +58,7 @@ namespace goodHelper.Web
                 cookie.Values["userGroup"] = info.userGroup.ToString();
                 cookie.Values["userLevel"] = info.userLevel.ToString();
                 cookie.Values["userPower"] = info.userPower;
+                CheckPower.SignCookie(cookie);
                 Response.Cookies.Add(cookie);
                 
                 //更新登录时间

@@ -40,7 +40,7 @@ namespace goodHelper.Web
                 Base.SetPageInfo(Page, XmlOperate.GetNodeListValue(xdoc, "webName"), XmlOperate.GetNodeListValue(xdoc, "keywords"), XmlOperate.GetNodeListValue(xdoc, "description"), "");
 
 
-                if (Request.Cookies["userInfo"] != null)
+                if (CheckPower.CheckCookie(Request.Cookies["userInfo"]))
                 {
                     HttpCookie cookies = Request.Cookies["userInfo"];
                     user_info.InnerHtml = "欢迎回来：<strong>" + cookies["userName"].ToString() + "</strong> <em>|</em> <a href=\"userCenter.aspx\">用户中心</a>  <em>|</em> <a href=\"login.aspx?act=out\">退出</a>  <em>|</em>";

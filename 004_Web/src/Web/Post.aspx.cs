@@ -19,7 +19,7 @@ namespace goodHelper.Web
         public HttpCookie cookies;
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Request.Cookies["userInfo"] != null)
+            if (CheckPower.CheckCookie(Request.Cookies["userInfo"]))
             {
                 cookies = Request.Cookies["userInfo"];
             }
@@ -65,6 +65,8 @@ namespace goodHelper.Web
             }
             else
             {
+                //验证码只能用一次
+                Session["validateCode"] = null;
                 goodHelper.Model.gf_F model = new goodHelper.Model.gf_F();
                 string title = StringFormat.FormatHtml(txt_title.Text);
                 string contents = StringFormat.FormatHtml(editorContent.Value);

@@ -27,6 +27,8 @@ namespace goodHelper.Web
             {
                 lab_ErrMsg.Text = "不正确的验证码！"; return;
             }
+            //验证码只能用一次
+            Session["validateCode"] = null;
 
             string email = StringFormat.FormatHtml(txt_loginID.Text);
             string loginPWD = StringFormat.MD5(txt_password.Text);
@@ -65,6 +67,7 @@ namespace goodHelper.Web
             cookie.Values["userGroup"] = "1";
             cookie.Values["userLevel"] = "1";
             cookie.Values["userPower"] = "";
+            CheckPower.SignCookie(cookie);
             Response.Cookies.Add(cookie);
             Response.Redirect("default.aspx");
 

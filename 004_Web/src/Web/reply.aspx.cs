@@ -15,7 +15,7 @@ namespace goodHelper.Web
         public HttpCookie cookies;
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Request.Cookies["userInfo"] != null)
+            if (CheckPower.CheckCookie(Request.Cookies["userInfo"]))
             {
                 cookies = Request.Cookies["userInfo"];
             }
@@ -57,6 +57,8 @@ namespace goodHelper.Web
                 MessageBox.Alert("不正确的验证码！");
                 return;
             }
+            //验证码只能用一次
+            Session["validateCode"] = null;
             long pid = long.Parse(hidden_fid.Value);
             string title = StringFormat.FormatHtml(txt_title.Text);
             string contents = StringFormat.FormatHtml(editorContent.Value);

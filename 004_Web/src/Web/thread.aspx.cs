@@ -39,7 +39,7 @@ namespace goodHelper.Web
                 if (fmodelModel.fid.ToString() == "") {
                     Response.Redirect("Error.htm");
                 }
-                this.htm_fTitle.Text = "<span><font>发布时间："+fmodelModel.addtime.ToString("yyyy-MM-dd hh:mm:ss")+"</font> <em>[楼主]</em></span><strong>"+fmodelModel.title+"</strong>";
+                this.htm_fTitle.Text = "<span><font>发布时间："+fmodelModel.addtime.ToString("yyyy-MM-dd HH:mm:ss")+"</font> <em>[楼主]</em></span><strong>"+fmodelModel.title+"</strong>";
                 this.htm_fContent.Text = StringFormat.Invert(fmodelModel.contents);
                 this.htm_fAuthor.Text = GetUserInfo(fmodelModel.userid);
 

@@ -25,11 +25,10 @@ namespace goodHelper.Web
                 string uid = StringFormat.GetQuerystring("uid");
                 if (uid == "")
                 {
-                    if (Request.Cookies["userInfo"] != null)
+                    if (CheckPower.CheckCookie(Request.Cookies["userInfo"]))
                     {
                         cookies = Request.Cookies["userInfo"];
                         uid = cookies["userid"].ToString();
-                        lab_EditImg.Disabled = true;
                     }
                     else
                     {
@@ -39,6 +38,14 @@ namespace goodHelper.Web
                     {
                         Response.Redirect("login.aspx?act=userCenter");
                     }
+                }
+                else
+                {
+                    lab_EditImg.Disabled = true;
+                }
+                if (!StringFormat.IsNumber(uid))
+                {
+                    Response.Redirect("Error.htm");
                 }
                 goodHelper.BLL.gf_UserInfo bll = new goodHelper.BLL.gf_UserInfo();
                 goodHelper.Model.gf_UserInfo info = bll.GetModel(long.Parse(uid));

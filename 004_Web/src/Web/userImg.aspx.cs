@@ -23,7 +23,7 @@ namespace goodHelper.Web
             htm_Nav.Text = "<a href=\"default.aspx\" class=\"ghome\">论坛首页</a> > <a href=\"userCenter.aspx\" class=\"ghome\">用户中心</a> > <a href=\"\" class=\"ghome\">修改头像</a>";
 
             
-            if (Request.Cookies["userInfo"] != null)
+            if (CheckPower.CheckCookie(Request.Cookies["userInfo"]))
             {
                 cookies = Request.Cookies["userInfo"];
                 userid = cookies["userid"].ToString();
@@ -52,6 +52,7 @@ namespace goodHelper.Web
             if (upload_Img.FileName == "")
             {
                 MessageBox.Alert("请指定上传文件");
+                return;
             }
             goodHelper.BLL.gf_UserInfo bll = new goodHelper.BLL.gf_UserInfo();
             string[] res = goodHelper.Common.UploadFile.SaveFile(this.upload_Img.PostedFile);

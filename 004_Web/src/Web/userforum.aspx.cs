@@ -26,9 +26,9 @@ namespace goodHelper.Web
             dt_class = bll.GetList("");
 
             userid = StringFormat.GetQuerystring("uid");
-            if (userid == "" || StringFormat.IsNumber(userid))
+            if (userid == "" || !StringFormat.IsNumber(userid))
             {
-                if (Request.Cookies["userInfo"] != null)
+                if (CheckPower.CheckCookie(Request.Cookies["userInfo"]))
                 {
 
                     HttpCookie cookies = Request.Cookies["userInfo"];

@@ -1,3 +1,6 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
 using System.Web;
 
 namespace goodHelper.Common
@@ -13,10 +16,42 @@ namespace goodHelper.Common
         public static void CheckAdminPower()
         {
             HttpContext context = HttpContext.Current;
-            if (context.Request.Cookies["adminUser"] == null)
+            if (!CheckCookie(context.Request.Cookies["adminUser"]))
             {
                 context.Response.Redirect("~/SysAdmin/Login.aspx");
             }
+        }
+
+        /// <summary>
+        /// 给登录cookie签名，签名放在最前面，客户端改动其后的值时签名不再相符
+        /// </summary>
+        public static void SignCookie(HttpCookie cookie)
+        {
+            //浏览器只保留到第一个分号（如编码后的昵称中的“&amp;”）为止
+            string value = cookie.Value.Split(';')[0];
+            cookie.Value = "sign=" + GetSign(value) + "&" + value;
+        }
+
+        /// <summary>
+        /// 检查登录cookie存在且签名相符
+        /// </summary>
+        public static bool CheckCookie(HttpCookie cookie)
+        {
+            if (cookie == null || !cookie.Value.StartsWith("sign="))
+            {
+                return false;
+            }
+            int index = cookie.Value.IndexOf('&');
+            return index > 0 && cookie.Value.Substring(5, index - 5) == GetSign(cookie.Value.Substring(index + 1));
+        }
+
+        /// <summary>
+        /// 用Web.config中的cookieKey计算签名
+        /// </summary>
+        private static string GetSign(string value)
+        {
+            HMACSHA256 hmac = new HMACSHA256(Encoding.UTF8.GetBytes(System.Web.Configuration.WebConfigurationManager.AppSettings["cookieKey"]));
+            return BitConverter.ToString(hmac.ComputeHash(Encoding.UTF8.GetBytes(value))).Replace("-", "");
         }
     }
 }

@@ -23,7 +23,7 @@ namespace goodHelper.Common
             {
                 return new string[] { "0", "只能上传jpg、gif、png、bmp格式的图片！" };
             }
-            string url = "/upload/" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ext;
+            string url = "/upload/" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + Guid.NewGuid().ToString("N") + ext;
             string path = HttpContext.Current.Server.MapPath("~" + url);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             postedFile.SaveAs(path);

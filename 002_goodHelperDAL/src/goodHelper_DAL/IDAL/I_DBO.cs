@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Collections.Generic;
 
 namespace goodHelper.IDAL
@@ -14,6 +15,8 @@ namespace goodHelper.IDAL
         int ExecuteSqlTran(List<string> SQLStringList);
 
         DataTable GetExecuteNonQuery_DataTable(string sqlStr);
+
+        DataTable GetExecuteNonQuery_DataTable(string sqlStr, SqlParameter[] paras);
 
         DataTable GetPagingSelectS(string tableName, string columnNames, string orderColumn, int pageSize, int pageIndex, int doCount, int orderType, string whereStr);
 

@@ -40,7 +40,7 @@ namespace goodHelper.Web.SysAdmin
                     ClassList.Text += "<td>" + dt.Rows[i]["description"].ToString() + "</td>\n";
                     ClassList.Text += string.Format("<td><a href=\"ClassAdd.aspx?parentID={0}\">添加下级分类</a>　<a href=\"ClassAdd.aspx?action=edit&classID={0}\">修改</a> <a href=\"ClassDel.aspx?classID={0}\">删除</a></td>\n", dt.Rows[i]["classID"].ToString());
                      
-                    ClassList.Text += "<tr>\n"; depthStr = "";
+                    ClassList.Text += "</tr>\n"; depthStr = "";
                 }
             }
         }

@@ -141,6 +141,8 @@ namespace goodHelper.Web.SysAdmin
         {
             goodHelper.BLL.gf_F bll = new goodHelper.BLL.gf_F();
             bll.Delete(long.Parse(fid));
+            GetCountPage();
+            FDataBind(int.Parse(lab_PageIndex.Text));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -46,8 +47,10 @@ namespace goodHelper.Web.SysAdmin
             }
             else
             {
-                string cmdText = "select id,loginID,pwd,userName,userGroup,userPower from gf_admin where loginID='" + EscapeSql(loginID) + "' and pwd='" + EscapeSql(pwd) + "'";
-                DataTable dt = DataOperate.CreateDAL_DBO().GetExecuteNonQuery_DataTable(cmdText);
+                //验证码只能用一次
+                Session["validateCode"] = null;
+                string cmdText = "select id,loginID,pwd,userName,userGroup,userPower from gf_admin where loginID=@loginID and pwd=@pwd";
+                DataTable dt = DataOperate.CreateDAL_DBO().GetExecuteNonQuery_DataTable(cmdText, new SqlParameter[] { new SqlParameter("@loginID", loginID), new SqlParameter("@pwd", pwd) });
 
                 if (dt.Rows.Count <= 0)
                 {
@@ -63,6 +66,7 @@ namespace goodHelper.Web.SysAdmin
                     cookie.Values["userName"] = dt.Rows[0]["userName"].ToString();
                     cookie.Values["userGroup"] = dt.Rows[0]["userGroup"].ToString();
                     cookie.Values["userPower"] = dt.Rows[0]["userPower"].ToString();
+                    CheckPower.SignCookie(cookie);
 
                     Response.Cookies.Add(cookie);
                     Response.Redirect("adminIndex.aspx");
