@@ -37,12 +37,9 @@ namespace goodHelper.Common
         /// </summary>
         public static bool CheckCookie(HttpCookie cookie)
         {
-            if (cookie == null || !cookie.Value.StartsWith("sign="))
-            {
-                return false;
-            }
-            int index = cookie.Value.IndexOf('&');
-            return index > 0 && cookie.Value.Substring(5, index - 5) == GetSign(cookie.Value.Substring(index + 1));
+            string value = cookie == null ? "" : cookie.Value;
+            int index = value.IndexOf('&');
+            return value.StartsWith("sign=") && index > 0 && value.Substring(5, index - 5) == GetSign(value.Substring(index + 1));
         }
 
         /// <summary>

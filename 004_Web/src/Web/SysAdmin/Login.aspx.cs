@@ -74,13 +74,5 @@ namespace goodHelper.Web.SysAdmin
             }
 
         }
-
-        /// <summary>
-        /// 转义SQL字符串中的单引号
-        /// </summary>
-        private static string EscapeSql(string value)
-        {
-            return value == null ? value : value.Replace("'", "''");
-        }
     }
 }
