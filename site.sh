@@ -3,7 +3,7 @@
 set -euo pipefail
 ROOT=$(cd "$(dirname "$0")" && pwd)
 RUN=$ROOT/.run
-WEB=$ROOT/004_Web/src/Web
+WEB=$ROOT/src/goodHelper.Web
 DB=goodhelper
 
 build() {
@@ -26,7 +26,7 @@ start_db() {
     fi
     if [ -z "$(runuser -u postgres -- psql -tAc "select 1 from pg_database where datname='$DB'")" ]; then
         runuser -u postgres -- createdb -O $DB -E UTF8 -T template0 $DB
-        PGPASSWORD=$DB psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U $DB -d $DB -f "$ROOT/002_goodHelperDAL/src/goodHelper_DAL/goodHelper.sql"
+        PGPASSWORD=$DB psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U $DB -d $DB -f "$ROOT/src/goodHelper.DAL/goodHelper.sql"
     fi
 }
 

@@ -105,7 +105,7 @@ public class BackOfficeTests
     [Fact]
     public async Task Site_settings_are_saved_and_read_back()
     {
-        string file = Path.Combine(Browser.Root(), "004_Web/src/Web/SiteBase.config");
+        string file = Path.Combine(Browser.Root(), "src/goodHelper.Web/SiteBase.config");
         byte[] original = File.ReadAllBytes(file);
         string name = Db.Unique("site");
         try

@@ -47,7 +47,7 @@ public class Browser
     /// <summary>A login cookie's values signed as the site signs them, with the key in its Web.config.</summary>
     static string Signed(string values)
     {
-        string config = File.ReadAllText(Path.Combine(Root(), "004_Web/src/Web/Web.config"));
+        string config = File.ReadAllText(Path.Combine(Root(), "src/goodHelper.Web/Web.config"));
         using var hmac = new HMACSHA256(Encoding.UTF8.GetBytes(Regex.Match(config, "key=\"cookieKey\" value=\"([^\"]+)\"").Groups[1].Value));
         return "sign=" + Convert.ToHexString(hmac.ComputeHash(Encoding.UTF8.GetBytes(values))) + "&" + values;
     }
