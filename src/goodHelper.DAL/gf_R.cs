@@ -30,21 +30,21 @@ namespace goodHelper.DAL
                 model.ranking = 1;
             }
 
-            StringBuilder strSql1 = new StringBuilder();
-            strSql1.Append("insert into gf_R(");
-            strSql1.Append("fid,title,contents,userid,userName,ranking,addtime,lastEdit");
-            strSql1.Append(")");
-            strSql1.Append(" values (");
-            strSql1.Append(model.fid + ",");
-            strSql1.Append("'" + DBOperate.EscapeSql(model.title) + "',");
-            strSql1.Append("'" + DBOperate.EscapeSql(model.contents) + "',");
-            strSql1.Append(model.userid + ",");
-            strSql1.Append("'" + DBOperate.EscapeSql(model.userName) + "',");
-            strSql1.Append(model.ranking + ",");
-            strSql1.Append("'" + model.addtime + "',");
-            strSql1.Append("'" + model.lastEdit + "'");
-            strSql1.Append(")");
-            strSql.Add(strSql1.ToString());
+            StringBuilder insertSql = new StringBuilder();
+            insertSql.Append("insert into gf_R(");
+            insertSql.Append("fid,title,contents,userid,userName,ranking,addtime,lastEdit");
+            insertSql.Append(")");
+            insertSql.Append(" values (");
+            insertSql.Append(model.fid + ",");
+            insertSql.Append("'" + DBOperate.EscapeSql(model.title) + "',");
+            insertSql.Append("'" + DBOperate.EscapeSql(model.contents) + "',");
+            insertSql.Append(model.userid + ",");
+            insertSql.Append("'" + DBOperate.EscapeSql(model.userName) + "',");
+            insertSql.Append(model.ranking + ",");
+            insertSql.Append("'" + model.addtime + "',");
+            insertSql.Append("'" + model.lastEdit + "'");
+            insertSql.Append(")");
+            strSql.Add(insertSql.ToString());
             strSql.Add(string.Format("update gf_F set replays=replays+1,lastReTime='{0}',lastReUserID='{1}',lastReUser='{2}' where fid={3}", model.addtime.ToString(), model.userid.ToString(), DBOperate.EscapeSql(model.userName), model.fid));
             strSql.Add("update gf_Class set replyCount=replyCount+1 where classid=(select classid from gf_F where fid=" + model.fid + ")");
 

@@ -12,7 +12,7 @@
         共<asp:Label ID="lab_DataCount" runat="server"></asp:Label>条
         第<asp:Label ID="lab_PageIndex" runat="server"></asp:Label>/<asp:Label ID="lab_PageCount" runat="server"></asp:Label>页
         <asp:LinkButton ID="btn_UpperPage" runat="server" OnClick="btn_UpperPage_Click">上一页</asp:LinkButton>
-        <asp:LinkButton ID="btn_LowerPage" runat="server" OnClick="btn_LowerPage_Cilck">下一页</asp:LinkButton>
+        <asp:LinkButton ID="btn_LowerPage" runat="server" OnClick="btn_LowerPage_Click">下一页</asp:LinkButton>
         <asp:TextBox ID="txt_JumpPage" runat="server" Width="30"></asp:TextBox>
         <asp:Button ID="btn_JumpPage" runat="server" Text="GO" OnClick="btn_JumpPage_Click" />
     </div>

@@ -122,7 +122,7 @@ namespace goodHelper.Web
                 FDataBind(pageNow);
             }
         }
-        protected void btn_LowerPage_Cilck(object sender, EventArgs e)
+        protected void btn_LowerPage_Click(object sender, EventArgs e)
         {
             int pageCount = int.Parse(this.lab_PageCount.Text.ToString());
             int pageNow = int.Parse(this.lab_PageIndex.Text.ToString());

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/MasterPage.master" AutoEventWireup="true" CodeBehind="_Default.aspx.cs" Inherits="_Default" %>
+<%@ Page Language="C#" MasterPageFile="~/MasterPage.master" AutoEventWireup="true" CodeBehind="default.aspx.cs" Inherits="_Default" %>
 <asp:Content ContentPlaceHolderID="main" runat="server">
     <div class="forum_list" id="ListForum" runat="server"></div>
 </asp:Content>

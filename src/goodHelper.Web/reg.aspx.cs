@@ -22,8 +22,8 @@ namespace goodHelper.Web
         }
         protected void btn_Login_Click(object sender, EventArgs e)
         {
-            string validateStrs = txt_vali.Text;
-            if (Session["validateCode"] == null || !Session["validateCode"].Equals(validateStrs))
+            string validateCode = txt_vali.Text;
+            if (Session["validateCode"] == null || !Session["validateCode"].Equals(validateCode))
             {
                 lab_ErrMsg.Text = "不正确的验证码！"; return;
             }
@@ -54,10 +54,10 @@ namespace goodHelper.Web
                 lab_ErrMsg.Text = "该账号已被使用，请换一个！"; return;
             }
 
-            string sql1 = "insert into gf_UserLogin(loginID,password,regDate) values('" + sqlEmail + "','" + loginPWD + "',getdate())";
-            DataOperate.CreateDAL_DBO().GetExecuteNonQuery_Int(sql1);
-            string sql2 = "select id from gf_UserLogin where loginID='" + sqlEmail + "'";
-            string userID = DataOperate.CreateDAL_DBO().GetExecuteNonQuery_DataTable(sql2).Rows[0][0].ToString();
+            string insertSql = "insert into gf_UserLogin(loginID,password,regDate) values('" + sqlEmail + "','" + loginPWD + "',getdate())";
+            DataOperate.CreateDAL_DBO().GetExecuteNonQuery_Int(insertSql);
+            string selectSql = "select id from gf_UserLogin where loginID='" + sqlEmail + "'";
+            string userID = DataOperate.CreateDAL_DBO().GetExecuteNonQuery_DataTable(selectSql).Rows[0][0].ToString();
             goodHelper.BLL.gf_UserInfo userBll = new goodHelper.BLL.gf_UserInfo();
             userBll.Add(Convert.ToInt64(userID), userName);
 

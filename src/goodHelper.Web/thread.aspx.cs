@@ -34,22 +34,22 @@ namespace goodHelper.Web
                     page = 1;
                 }
 
-                goodHelper.BLL.gf_F fmodel = new goodHelper.BLL.gf_F();
-                goodHelper.Model.gf_F fmodelModel = fmodel.GetShowModel(long.Parse(pid));
-                if (fmodelModel.fid.ToString() == "") {
+                goodHelper.BLL.gf_F fBll = new goodHelper.BLL.gf_F();
+                goodHelper.Model.gf_F fInfo = fBll.GetShowModel(long.Parse(pid));
+                if (fInfo.fid.ToString() == "") {
                     Response.Redirect("Error.htm");
                 }
-                this.htm_fTitle.Text = "<span><font>发布时间："+fmodelModel.addtime.ToString("yyyy-MM-dd HH:mm:ss")+"</font> <em>[楼主]</em></span><strong>"+fmodelModel.title+"</strong>";
-                this.htm_fContent.Text = StringFormat.Invert(fmodelModel.contents);
-                this.htm_fAuthor.Text = GetUserInfo(fmodelModel.userid);
+                this.htm_fTitle.Text = "<span><font>发布时间："+fInfo.addtime.ToString("yyyy-MM-dd HH:mm:ss")+"</font> <em>[楼主]</em></span><strong>"+fInfo.title+"</strong>";
+                this.htm_fContent.Text = StringFormat.Invert(fInfo.contents);
+                this.htm_fAuthor.Text = GetUserInfo(fInfo.userid);
 
-                int pageSize = 20,totalCount= fmodelModel.replays,pageCount= (fmodelModel.replays + pageSize - 1)/pageSize;
+                int pageSize = 20,totalCount= fInfo.replays,pageCount= (fInfo.replays + pageSize - 1)/pageSize;
                 if (pageCount < 1) { pageCount = 1; }
                 if (page > pageCount) { page = pageCount; }
 
                 this.PageTop.InnerHtml = "<input name=\"\" type=\"button\" class=\"but_new\" value=\"\" onclick=\"window.location='post.aspx?fid="+fid+"'\" onmouseover=\"this.className = 'but_new but_new_h'\" onmouseout=\"this.className = 'but_new'\" />";
                 this.PageTop.InnerHtml += "<input name=\"\" type=\"button\" class=\"but_reply\" value=\"\" onclick=\"window.location='reply.aspx?pid="+pid+"&fid="+fid+"'\" onmouseover=\"this.className = 'but_reply but_reply_h'\" onmouseout=\"this.className = 'but_reply'\"  />";
-                this.PageTop.InnerHtml += "<span>回复数：<font class=\"forange\">"+totalCount+"</font>篇  查看数：<font class=\"forange\">" + fmodelModel.hits.ToString() + "</font>次</span>";
+                this.PageTop.InnerHtml += "<span>回复数：<font class=\"forange\">"+totalCount+"</font>篇  查看数：<font class=\"forange\">" + fInfo.hits.ToString() + "</font>次</span>";
 
 
                 this.PageTop.InnerHtml += "<span class=\"pgs\">";
@@ -77,8 +77,8 @@ namespace goodHelper.Web
                 PageDown.InnerHtml=PageTop.InnerHtml;
 
                 
-                goodHelper.BLL.gf_R rmodel = new goodHelper.BLL.gf_R();
-                DataTable dt = rmodel.GetList(pageSize, page, "fid="+pid.ToString());
+                goodHelper.BLL.gf_R rBll = new goodHelper.BLL.gf_R();
+                DataTable dt = rBll.GetList(pageSize, page, "fid="+pid);
                 datalistR.DataSource = dt.DefaultView;
                 datalistR.DataBind();
             }

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ClassManange.aspx.cs" Inherits="goodHelper.Web.SysAdmin.ClassManage" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ClassManage.aspx.cs" Inherits="goodHelper.Web.SysAdmin.ClassManage" %>
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title>分类管理</title></head>

@@ -109,7 +109,7 @@ namespace goodHelper.Web.SysAdmin
             }
         }
 
-        protected void btn_LowerPage_Cilck(object sender, EventArgs e)
+        protected void btn_LowerPage_Click(object sender, EventArgs e)
         {
             int pageCount = int.Parse(this.lab_PageCount.Text.ToString());
             int oldpageIndex = int.Parse(this.lab_PageIndex.Text.ToString());
