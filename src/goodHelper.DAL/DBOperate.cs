@@ -175,7 +175,7 @@ namespace goodHelper.DAL
                 tran.Commit();
                 conn.Close();
             }
-            catch (SqlException e)
+            catch (SqlException)
             {
                 //连接未打开或事务已结束时不回滚，以免掩盖原来的错误
                 if (tran != null && tran.Connection != null)

@@ -54,18 +54,18 @@ namespace goodHelper.DAL
             sbSql.Append(" values (");
             sbSql.Append(model.classId + ",");
             sbSql.Append(model.parentID + ",");
-            sbSql.Append("'" + Escape(model.parentStr) + "',");
+            sbSql.Append("'" + DBOperate.EscapeSql(model.parentStr) + "',");
             sbSql.Append(model.rootID + ",");
             sbSql.Append(model.orders + ",");
             sbSql.Append(model.depth + ",");
             sbSql.Append(model.child + ",");
-            sbSql.Append("'" + Escape(model.className) + "',");
-            sbSql.Append("'" + Escape(model.description) + "',");
-            sbSql.Append("'" + Escape(model.ImgUrl) + "',");
+            sbSql.Append("'" + DBOperate.EscapeSql(model.className) + "',");
+            sbSql.Append("'" + DBOperate.EscapeSql(model.description) + "',");
+            sbSql.Append("'" + DBOperate.EscapeSql(model.ImgUrl) + "',");
             sbSql.Append(model.themeCount + ",");
             sbSql.Append(model.replyCount + ",");
             sbSql.Append(model.lastThemeID + ",");
-            sbSql.Append("'" + Escape(model.managerUserID) + "'");
+            sbSql.Append("'" + DBOperate.EscapeSql(model.managerUserID) + "'");
             sbSql.Append(")");
             #endregion
             List<string> listStr = new List<string>();
@@ -84,13 +84,13 @@ namespace goodHelper.DAL
             #region update sql
             StringBuilder sbSql = new StringBuilder();
             sbSql.Append("update gf_Class set ");
-            sbSql.Append("className='" + Escape(model.className) + "',");
-            sbSql.Append("description='" + Escape(model.description) + "',");
-            sbSql.Append("ImgUrl='" + Escape(model.ImgUrl) + "',");
+            sbSql.Append("className='" + DBOperate.EscapeSql(model.className) + "',");
+            sbSql.Append("description='" + DBOperate.EscapeSql(model.description) + "',");
+            sbSql.Append("ImgUrl='" + DBOperate.EscapeSql(model.ImgUrl) + "',");
             sbSql.Append("themeCount=" + model.themeCount + ",");
             sbSql.Append("replyCount=" + model.replyCount + ",");
             sbSql.Append("lastThemeID=" + model.lastThemeID + ",");
-            sbSql.Append("managerUserID='" + Escape(model.managerUserID) + "'");
+            sbSql.Append("managerUserID='" + DBOperate.EscapeSql(model.managerUserID) + "'");
             sbSql.Append(" where classId=" + model.classId + " ");
             #endregion
             return DataOperate.CreateDAL_DBO().GetExecuteNonQuery_Int(sbSql.ToString());
@@ -168,14 +168,6 @@ namespace goodHelper.DAL
             model.lastThemeID = dataTable.Rows[0]["lastThemeID"] as long? ?? 0;
             model.managerUserID = dataTable.Rows[0]["managerUserID"].ToString();
             return model;
-        }
-
-        /// <summary>
-        /// 转义SQL字符串中的单引号
-        /// </summary>
-        private static string Escape(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
         }
 	}
 }

@@ -19,7 +19,7 @@ namespace goodHelper.Web
         {
             if (Request.QueryString["act"] != null)
             { 
-                if(Request.QueryString["act"].ToString()=="out")
+                if(Request.QueryString["act"]=="out")
                 {
                     Response.Cookies["userInfo"].Expires = DateTime.Now.AddDays(-1);
                     Response.Redirect("default.aspx");

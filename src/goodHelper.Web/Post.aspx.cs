@@ -33,7 +33,7 @@ namespace goodHelper.Web
                 {
                     gf_Class bll = new gf_Class();
                     goodHelper.Model.gf_Class model;
-                    model = bll.GetModel(int.Parse(Request.QueryString["fid"].ToString()));
+                    model = bll.GetModel(int.Parse(Request.QueryString["fid"]));
                     if (model.classId.ToString() == "")
                     {
                         MessageBox.AlertUrl("出错了！", "default.aspx");

@@ -79,15 +79,15 @@ namespace goodHelper.Web
         //单击事件
         protected void btn_JumpPage_Click(object sender, EventArgs e)
         {
-            int pageCount = int.Parse(this.lab_PageCount.Text.ToString());
-            int pageNow = int.Parse(this.lab_PageIndex.Text.ToString());
+            int pageCount = int.Parse(this.lab_PageCount.Text);
+            int pageNow = int.Parse(this.lab_PageIndex.Text);
 
             int tempPage = 1;
             bool flg = false;
 
             try
             {
-                tempPage = int.Parse(this.txt_JumpPage.Text.ToString());
+                tempPage = int.Parse(this.txt_JumpPage.Text);
                 flg = true;
             }
             catch (Exception)
@@ -115,7 +115,7 @@ namespace goodHelper.Web
         }
         protected void btn_UpperPage_Click(object sender, EventArgs e)
         {
-            int pageNow = int.Parse(this.lab_PageIndex.Text.ToString());
+            int pageNow = int.Parse(this.lab_PageIndex.Text);
             if (pageNow > 1)
             {
                 pageNow = pageNow - 1;
@@ -124,8 +124,8 @@ namespace goodHelper.Web
         }
         protected void btn_LowerPage_Click(object sender, EventArgs e)
         {
-            int pageCount = int.Parse(this.lab_PageCount.Text.ToString());
-            int pageNow = int.Parse(this.lab_PageIndex.Text.ToString());
+            int pageCount = int.Parse(this.lab_PageCount.Text);
+            int pageNow = int.Parse(this.lab_PageIndex.Text);
 
             if (pageNow < pageCount)
             {

@@ -17,7 +17,6 @@ public partial class _Default : System.Web.UI.Page
         if (!IsPostBack)
         {
             gf_Class bll = new gf_Class();
-            goodHelper.Model.gf_Class model = new goodHelper.Model.gf_Class();
             DataTable dt = bll.GetList(" parentID=0");
 
             ListForum.InnerHtml = "";

@@ -28,7 +28,7 @@ namespace goodHelper.Web
                 try
                 {
                     goodHelper.BLL.gf_F bll  = new goodHelper.BLL.gf_F();
-                    goodHelper.Model.gf_F info = bll.GetModel(long.Parse(Request.QueryString["pid"].ToString()));
+                    goodHelper.Model.gf_F info = bll.GetModel(long.Parse(Request.QueryString["pid"]));
                     if(info.fid.ToString()=="")
                     {
                         MessageBox.AlertUrl("出错了！", "default.aspx");

@@ -15,7 +15,7 @@ namespace goodHelper.Web.SysAdmin
             goodHelper.Common.CheckPower.CheckAdminPower();
             if (Request.QueryString["action"] != null)
             {
-                switch (Request.QueryString["action"].ToString())
+                switch (Request.QueryString["action"])
                 {
                     case "main":
                         menu.InnerHtml = "<li><a href='ClassManage.aspx' target='main'>分类管理</a></li>";

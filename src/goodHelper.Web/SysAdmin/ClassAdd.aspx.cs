@@ -36,7 +36,6 @@ namespace goodHelper.Web.SysAdmin
                     {
                         goodHelper.Model.gf_Class parentInfo = bll.GetModel(info.parentID);
                         labParentName.Text = parentInfo.className;
-                        parentInfo=null;
                     }
                     txtClassName.Text = info.className;
                     txtDescription.Text = goodHelper.Common.StringFormat.Invert(info.description);

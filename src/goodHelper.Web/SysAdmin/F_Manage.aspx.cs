@@ -69,13 +69,13 @@ namespace goodHelper.Web.SysAdmin
 
         protected void btn_JumpPage_Click(object sender, EventArgs e)
         {
-            int pageCount = int.Parse(this.lab_PageCount.Text.ToString());
-            int oldpageIndex = int.Parse(this.lab_PageIndex.Text.ToString());
+            int pageCount = int.Parse(this.lab_PageCount.Text);
+            int oldpageIndex = int.Parse(this.lab_PageIndex.Text);
             int jumpIndex = 1;
             bool jumpRight = false;
             try
             {
-                jumpIndex = int.Parse(this.txt_JumpPage.Text.ToString());
+                jumpIndex = int.Parse(this.txt_JumpPage.Text);
                 jumpRight = true;
             }
             catch (Exception)
@@ -101,7 +101,7 @@ namespace goodHelper.Web.SysAdmin
 
         protected void btn_UpperPage_Click(object sender, EventArgs e)
         {
-            int oldpageIndex = int.Parse(this.lab_PageIndex.Text.ToString());
+            int oldpageIndex = int.Parse(this.lab_PageIndex.Text);
             if (oldpageIndex > 1)
             {
                 oldpageIndex--;
@@ -111,8 +111,8 @@ namespace goodHelper.Web.SysAdmin
 
         protected void btn_LowerPage_Click(object sender, EventArgs e)
         {
-            int pageCount = int.Parse(this.lab_PageCount.Text.ToString());
-            int oldpageIndex = int.Parse(this.lab_PageIndex.Text.ToString());
+            int pageCount = int.Parse(this.lab_PageCount.Text);
+            int oldpageIndex = int.Parse(this.lab_PageIndex.Text);
             if (oldpageIndex < pageCount)
             {
                 oldpageIndex++;

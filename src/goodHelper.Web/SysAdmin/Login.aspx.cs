@@ -33,15 +33,13 @@ namespace goodHelper.Web.SysAdmin
             string vali = StringFormat.Format(txtVali.Value);
             if (Session["validateCode"] == null)
             {
-                string messages = "验证码过期，请刷新验证码后，重新登录！";
-                labErrMsg.Text = messages;
+                labErrMsg.Text = "验证码过期，请刷新验证码后，重新登录！";
 
                 return;
             }
             else if (!Session["validateCode"].Equals(vali))
             {
-                string messages = "验证码输入不正确！";
-                labErrMsg.Text = messages;
+                labErrMsg.Text = "验证码输入不正确！";
 
                 return;
             }
@@ -54,8 +52,7 @@ namespace goodHelper.Web.SysAdmin
 
                 if (dt.Rows.Count <= 0)
                 {
-                    string messages = "不正确的用户名和密码！";
-                    labErrMsg.Text = messages;
+                    labErrMsg.Text = "不正确的用户名和密码！";
                     return;
                 }
                 else
