@@ -47,8 +47,10 @@ namespace goodHelper.Common
         /// </summary>
         private static string GetSign(string value)
         {
-            HMACSHA256 hmac = new HMACSHA256(Encoding.UTF8.GetBytes(System.Web.Configuration.WebConfigurationManager.AppSettings["cookieKey"]));
-            return BitConverter.ToString(hmac.ComputeHash(Encoding.UTF8.GetBytes(value))).Replace("-", "");
+            using (HMACSHA256 hmac = new HMACSHA256(Encoding.UTF8.GetBytes(System.Web.Configuration.WebConfigurationManager.AppSettings["cookieKey"])))
+            {
+                return BitConverter.ToString(hmac.ComputeHash(Encoding.UTF8.GetBytes(value))).Replace("-", "");
+            }
         }
     }
 }
